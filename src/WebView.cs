@@ -276,6 +276,7 @@ public class WebView : MonoBehaviour
 
     void RespondWithSessionToken()
     {
+        uniWebView.EvaluatingJavaScript("sessionTokenResult('" + ParseUser.CurrentUser.SessionToken + "')");
     }
     
     void OnEvalJavaScriptFinished(UniWebView webView, string result)
