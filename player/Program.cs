@@ -40,7 +40,7 @@ public static class Game {
 		try {
 			switch (w[0]) {
 			case "wait": frames = (int)Math.Round(float.Parse(w[1]) / Time.deltaTime); break;
-			case "click": GUILayout.click = rest; break;
+			case "click": GUILayout.click = rest; frames = 2; break;
 			case "tap": IT_Gesture.onMultiTapE?.Invoke(new Tap { pos = Point(w, 1) }); break;
 			case "swipe": IT_Gesture.onSwipeE?.Invoke(new SwipeInfo { direction = Point(w, 1), speed = float.Parse(w[3]) }); break;
 			case "drag":

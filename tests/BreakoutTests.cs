@@ -15,7 +15,7 @@ public class BreakoutTests {
 		Assert.Equal(2, GameObject.Find("PlayArea").GetComponent<Breakout>().totalBlocks);
 
 		Game.Do("click Begin");
-		Assert.Equal(new Vector2(0, -2), Ball.velocity);
+		Assert.Equal(new Vector2(0, -5), Ball.velocity);
 		Game.Do("collide Block00 Ball");
 		Game.Do("collide Block01 Ball");
 		Assert.Null(GameObject.Find("Block01"));

@@ -37,8 +37,9 @@ public class CatchTheCubesTests {
 
 		Game.Do("click Next Level");
 		Assert.Equal(1, PlayerPrefs.GetInt("CatchTheCubesLevel"));
-		Assert.Equal(-9.81f, Physics.gravity.y);
 		Assert.Empty(Pieces);
+		Play.Run("partners");
+		Assert.Equal(-9.81f, Physics.gravity.y);
 	}
 
 	[Fact]
