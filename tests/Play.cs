@@ -4,16 +4,22 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Runs the player as its command line would ("deals alice"), with the commands typed; returns what it printed.</summary>
+/// <summary>Runs the player and returns what it printed.</summary>
 static class Play {
+	/// <summary>Starts it as its command line would ("deals alice"), then runs the commands typed.</summary>
 	public static string Run(string commandLine, params string[] commands) {
+		string[] args = commandLine.Split(' ');
+		return Capture(() => Game.Start(args[0], args.Length > 1 ? args[1] : null)) + Do(commands);
+	}
+
+	public static string Do(params string[] commands) => Capture(() => Array.ForEach(commands, Game.Do));
+
+	static string Capture(Action run) {
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try {
-			string[] args = commandLine.Split(' ');
-			Game.Start(args[0], args.Length > 1 ? args[1] : null);
-			foreach (string command in commands) Game.Do(command);
+			run();
 		} finally {
 			Console.SetOut(console);
 		}
