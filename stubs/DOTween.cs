@@ -9,9 +9,9 @@ namespace DG.Tweening {
 	public class TweenParams {
 		internal int loops = 1;
 		internal LoopType loopType;
-		internal Ease ease;
 		public TweenParams SetLoops(int loops, LoopType loopType) { this.loops = loops; this.loopType = loopType; return this; }
-		public TweenParams SetEase(Ease ease) { this.ease = ease; return this; }
+		/// <summary>InOutSine, the only ease here, is what the tween applies.</summary>
+		public TweenParams SetEase(Ease ease) { return this; }
 	}
 
 	public class Tweener : MonoBehaviour {

@@ -2,19 +2,15 @@ using UnityEngine;
 using Xunit;
 
 public class BallBounceTests {
-	static string Gui => string.Join(" | ", GUILayout.drawn);
 	static Vector3 Position(string name) => GameObject.Find(name).transform.position;
 
-	static void StartAt(int level, params string[] commands) {
-		PlayerPrefs.SetInt("BallBounceLevel", level);
-		Play.Run("ballbounce", commands);
-	}
+	static void StartAt(int level, params string[] commands) => Play.At("BallBounce", level, "ballbounce", commands);
 
 	[Fact]
 	public void PiecesDragTapsPushAndGoalsScoreUntilTheClockEnds() {
 		int points = PlayerPrefs.GetInt("SpendablePoints");
 		StartAt(0);
-		Assert.Equal("Score: 0 | Time: 0:30", Gui);
+		Assert.Equal("Score: 0 | Time: 0:30", Play.Gui);
 		Assert.NotNull(GameObject.Find("piece01"));
 		Assert.Null(GameObject.Find("piece11"));
 
@@ -27,15 +23,15 @@ public class BallBounceTests {
 		Game.Do("enter goal ball");
 		Assert.Null(GameObject.Find("ball"));
 		Assert.Equal(new Vector3(0, -3, 20), Position("ball(Clone)"));
-		Assert.Equal("Score: 1 | Time: 0:30", Gui);
+		Assert.Equal("Score: 1 | Time: 0:30", Play.Gui);
 		GameObject.Find("ball(Clone)").transform.position = new Vector3(5, 0, 20);
 		Game.Do("exit perimeter ball(Clone)");
 		Assert.Equal(new Vector3(0, -3, 20), Position("ball(Clone)"));
-		Assert.Equal("Score: 1 | Time: 0:30", Gui);
+		Assert.Equal("Score: 1 | Time: 0:30", Play.Gui);
 
 		Game.Do("wait 30");
 		Assert.Equal(points + 10, PlayerPrefs.GetInt("SpendablePoints"));
-		Assert.Equal("Score: 1 | Time: 0:00 | 10 Xooker Points | [Next Level] | [Reset]", Gui);
+		Assert.Equal("Score: 1 | Time: 0:00 | 10 Xooker Points | [Next Level] | [Reset]", Play.Gui);
 		Game.Do("click Next Level");
 		Assert.Equal(1, PlayerPrefs.GetInt("BallBounceLevel"));
 		Assert.NotNull(GameObject.Find("piece11"));
@@ -55,14 +51,14 @@ public class BallBounceTests {
 	[Fact]
 	public void OnlyEnteringTheGoalScoresAndOnlyLeavingThePerimeterResets() {
 		StartAt(0, "enter perimeter ball", "exit goal ball");
-		Assert.Equal("Score: 0 | Time: 0:30", Gui);
+		Assert.Equal("Score: 0 | Time: 0:30", Play.Gui);
 		Assert.NotNull(GameObject.Find("ball"));
 	}
 
 	[Fact]
 	public void TheLastLevelOffersOnlyReset() {
 		StartAt(2, "wait 30");
-		Assert.EndsWith("10 Xooker Points | You Played All Levels | [Reset]", Gui);
+		Assert.EndsWith("10 Xooker Points | You Played All Levels | [Reset]", Play.Gui);
 		Game.Do("click Reset");
 		Assert.Equal(0, PlayerPrefs.GetInt("BallBounceLevel"));
 	}

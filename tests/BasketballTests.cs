@@ -3,13 +3,9 @@ using UnityEngine;
 using Xunit;
 
 public class BasketballTests {
-	static string Gui => string.Join(" | ", GUILayout.drawn);
 	static Rigidbody[] Balls => GameObject.FindGameObjectsWithTag("GamePiece").Select(b => b.GetComponent<Rigidbody>()).ToArray();
 
-	static void StartAt(int level, params string[] commands) {
-		PlayerPrefs.SetInt("BasketballLevel", level);
-		Play.Run("basketball", commands);
-	}
+	static void StartAt(int level, params string[] commands) => Play.At("Basketball", level, "basketball", commands);
 
 	/// <summary>Swipes and returns the velocity of the ball that was waiting, half a second on.</summary>
 	static Vector3 Shoot(float speed) {
@@ -23,9 +19,9 @@ public class BasketballTests {
 	public void EachBallTakesOneSwipeAndTheTurnEndsWithPoints() {
 		int points = PlayerPrefs.GetInt("SpendablePoints");
 		StartAt(0);
-		Assert.Equal("Score: 0 | Time: 0:00 | Swipe the ball into the hoop | Score before the clock runs out | [Begin]", Gui);
+		Assert.Equal("Score: 0 | Time: 0:00 | Swipe the ball into the hoop | Score before the clock runs out | [Begin]", Play.Gui);
 		Game.Do("click Begin");
-		Assert.Equal("Score: 0 | Time: 0:20", Gui);
+		Assert.Equal("Score: 0 | Time: 0:20", Play.Gui);
 
 		Rigidbody shot = Balls.Single();
 		Game.Do("swipe 0 1 900");
@@ -43,11 +39,11 @@ public class BasketballTests {
 
 		Game.Do("enter Hoop bballA");
 		Game.Do("enter Hoop bballA");
-		Assert.Equal("Score: 2 | Time: 0:17", Gui);
+		Assert.Equal("Score: 2 | Time: 0:17", Play.Gui);
 		Game.Do("wait 17");
 		Assert.Empty(Balls);
 		Assert.Equal(points + 10, PlayerPrefs.GetInt("SpendablePoints"));
-		Assert.Equal("Score: 2 | Time: 0:00 | 10 Xooker Points | [Next Level] | [Reset Levels]", Gui);
+		Assert.Equal("Score: 2 | Time: 0:00 | 10 Xooker Points | [Next Level] | [Reset Levels]", Play.Gui);
 		Game.Do("click Next Level");
 		Assert.Equal(1, PlayerPrefs.GetInt("BasketballLevel"));
 	}
@@ -76,7 +72,7 @@ public class BasketballTests {
 		}
 		Game.Do("click Begin");
 		Game.Do("wait 20");
-		Assert.EndsWith("10 Xooker Points | You Played All Levels | [Reset Levels]", Gui);
+		Assert.EndsWith("10 Xooker Points | You Played All Levels | [Reset Levels]", Play.Gui);
 		Game.Do("click Reset Levels");
 		Assert.Equal(0, PlayerPrefs.GetInt("BasketballLevel"));
 	}

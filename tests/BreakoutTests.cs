@@ -21,7 +21,7 @@ public class BreakoutTests {
 		Assert.Null(GameObject.Find("Block01"));
 		Assert.Null(GameObject.Find("Ball"));
 		Assert.Equal(points + 10, PlayerPrefs.GetInt("SpendablePoints"));
-		Assert.Equal("10 Belvetia Points! | [Level 1] | [Level 2] | [Level 3] | [Level 4] | [Level 5] | [Level 6]", string.Join(" | ", GUILayout.drawn));
+		Assert.Equal("10 Belvetia Points! | [Level 1] | [Level 2] | [Level 3] | [Level 4] | [Level 5] | [Level 6]", Play.Gui);
 
 		Game.Do("click Level 3");
 		Game.Do("wait 0.1");

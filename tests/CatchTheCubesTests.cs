@@ -3,26 +3,22 @@ using UnityEngine;
 using Xunit;
 
 public class CatchTheCubesTests {
-	static string Gui => string.Join(" | ", GUILayout.drawn);
 	static GameObject[] Pieces => GameObject.FindGameObjectsWithTag("GamePiece");
 
-	static void StartAt(int level, params string[] commands) {
-		PlayerPrefs.SetInt("CatchTheCubesLevel", level);
-		Play.Run("catchthecubes", commands);
-	}
+	static void StartAt(int level, params string[] commands) => Play.At("CatchTheCubes", level, "catchthecubes", commands);
 
 	[Fact]
 	public void CatchingScoresAndTheTurnEndsWithPointsAndTheNextLevel() {
 		int points = PlayerPrefs.GetInt("SpendablePoints");
 		StartAt(0);
-		Assert.Equal("Score: 0 | Time: 0:00 | Move the Cup | Catch the Objects | [Begin]", Gui);
+		Assert.Equal("Score: 0 | Time: 0:00 | Move the Cup | Catch the Objects | [Begin]", Play.Gui);
 		Assert.Equal(-98.1f, Physics.gravity.y);
 		Game.Do("click Begin");
 		Game.Do("wait 0.02");
-		Assert.Equal("Score: 0 | Time: 0:20", Gui);
+		Assert.Equal("Score: 0 | Time: 0:20", Play.Gui);
 		Assert.Single(Pieces);
 		Game.Do("enter CupTrigger logoCubeDrop");
-		Assert.Equal("Score: 1 | Time: 0:20", Gui);
+		Assert.Equal("Score: 1 | Time: 0:20", Play.Gui);
 		Game.Do("wait 0.1");
 		Assert.Empty(Pieces);
 
@@ -33,7 +29,7 @@ public class CatchTheCubesTests {
 		Assert.Equal(points, PlayerPrefs.GetInt("SpendablePoints"));
 		Game.Do("wait 0.1");
 		Assert.Equal(points + 10, PlayerPrefs.GetInt("SpendablePoints"));
-		Assert.Equal("Score: 1 | Time: 0:00 | 10 Belvetia Points | [Play Again] | [Next Level]", Gui);
+		Assert.Equal("Score: 1 | Time: 0:00 | 10 Belvetia Points | [Play Again] | [Next Level]", Play.Gui);
 
 		Game.Do("click Next Level");
 		Assert.Equal(1, PlayerPrefs.GetInt("CatchTheCubesLevel"));
@@ -60,7 +56,7 @@ public class CatchTheCubesTests {
 		string[] choices = { "[Play Again] | [Next Level]", "[Play Again] | [Next Level] | [First Level]", "[Play Again] | [First Level]" };
 		for (int level = 0; level < 3; level++) {
 			StartAt(level, "click Begin", "wait 22");
-			Assert.EndsWith("10 Belvetia Points | " + choices[level], Gui);
+			Assert.EndsWith("10 Belvetia Points | " + choices[level], Play.Gui);
 		}
 		Game.Do("click First Level");
 		Assert.Equal(0, PlayerPrefs.GetInt("CatchTheCubesLevel"));

@@ -6,9 +6,9 @@ public class MenuTests {
 	public void PartnersToggleStaysOffUntilClickedAgain() {
 		string output = Play.Run("partners", "click McDonald's", "wait 0.2");
 		Assert.Contains("gui: National Restaurants | [x] T.G.I. Friday's | [ ] McDonald's | [x] Pizza Hut | [x] IHOP | [x] Denny's", output);
-		Assert.Contains("[ ] McDonald's", string.Join(" | ", GUILayout.drawn));
+		Assert.Contains("[ ] McDonald's", Play.Gui);
 		Game.Do("click McDonald's");
-		Assert.Equal("National Restaurants | [x] T.G.I. Friday's | [x] McDonald's | [x] Pizza Hut | [x] IHOP | [x] Denny's", string.Join(" | ", GUILayout.drawn));
+		Assert.Equal("National Restaurants | [x] T.G.I. Friday's | [x] McDonald's | [x] Pizza Hut | [x] IHOP | [x] Denny's", Play.Gui);
 	}
 
 	[Fact]

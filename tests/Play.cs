@@ -12,6 +12,14 @@ static class Play {
 		return Capture(() => Game.Start(args[0], args.Length > 1 ? args[1] : null)) + Do(commands);
 	}
 
+	/// <summary>Saves the game's level first ("BallBounce", 2).</summary>
+	public static string At(string game, int level, string commandLine, params string[] commands) {
+		UnityEngine.PlayerPrefs.SetInt(game + "Level", level);
+		return Run(commandLine, commands);
+	}
+
+	public static string Gui => string.Join(" | ", UnityEngine.GUILayout.drawn);
+
 	public static string Do(params string[] commands) => Capture(() => Array.ForEach(commands, Game.Do));
 
 	static string Capture(Action run) {
