@@ -17,12 +17,14 @@ public class MoveCatcher : MonoBehaviour
     {
         IT_Gesture.onDraggingStartE += OnDraggingStart;
         IT_Gesture.onDraggingE += OnDragging;
+        IT_Gesture.onDraggingEndE += OnDraggingEnd;
     }
 
     void OnDisable()
     {
         IT_Gesture.onDraggingStartE -= OnDraggingStart;
         IT_Gesture.onDraggingE -= OnDragging;
+        IT_Gesture.onDraggingEndE -= OnDraggingEnd;
     }
 		
 	void Update()
@@ -44,8 +46,7 @@ public class MoveCatcher : MonoBehaviour
 	    {
 	        if (hit.collider.transform)
 	        {
-	            dragObj = hit.collider.transform;    
-	            dragObjMaterialName = dragObj.GetComponent<Renderer>().material.name;
+	            dragObjMaterialName = hit.collider.GetComponent<Renderer>().material.name;
 	
 	            // A drag grabs the object only if its material name matches this object's own
 	            // material name.
@@ -54,6 +55,7 @@ public class MoveCatcher : MonoBehaviour
 	            	//Remove clone and (instance) from the name
 	            	dragObjMaterialName = dragObjMaterialName.Remove(dragObjMaterialName.Length - 15);
 	            
+	                dragObj = hit.collider.transform;
 	                ObjToCursor(dragInfo);
 	                currentDragIndex = dragInfo.index;
 	            }
@@ -86,9 +88,7 @@ public class MoveCatcher : MonoBehaviour
         if (dragInfo.index == currentDragIndex)
         {
             currentDragIndex = -1;
-            var screenPos = new Vector3(dragInfo.pos.x, dragInfo.pos.y, 0.7f);
-            var worldPos = Camera.main.ScreenToWorldPoint(screenPos);
-            dragObj.position = worldPos;
+            ObjToCursor(dragInfo);
         }
     }
 }

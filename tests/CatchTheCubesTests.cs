@@ -68,5 +68,7 @@ public class CatchTheCubesTests {
 		Assert.Equal(new Vector3(0, -3, 10), GameObject.Find("Cup").transform.position);
 		Game.Do("drag 320 192 700 50");
 		Assert.Equal(new Vector3(300 / 96f, -280 / 96f, 10), GameObject.Find("Cup").transform.position);
+		Game.Do("drag 100 100 100 300");
+		Assert.Equal(new Vector3(300 / 96f, -280 / 96f, 10), GameObject.Find("Cup").transform.position);
 	}
 }
