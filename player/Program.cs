@@ -21,7 +21,6 @@ public static class Game {
 
 	/// <summary>Signs the user in (none: nobody is) and loads the scene.</summary>
 	public static void Start(string scene, string user = null) {
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		int level = Array.IndexOf(SceneNames, scene);
 		if (level < 0) throw new ArgumentException("no scene " + scene + "; one of: " + string.Join(" ", SceneNames));
 		ParseUser.CurrentUser = user == null ? null : new ParseUser { ObjectId = user, SessionToken = "r:" + Guid.NewGuid().ToString("N") };
@@ -39,10 +38,10 @@ public static class Game {
 		int frames = 1;
 		try {
 			switch (w[0]) {
-			case "wait": frames = (int)Math.Round(float.Parse(w[1]) / Time.deltaTime); break;
+			case "wait": frames = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.deltaTime); break;
 			case "click": GUILayout.click = rest; frames = 2; break;
 			case "tap": IT_Gesture.onMultiTapE?.Invoke(new Tap { pos = Point(w, 1) }); break;
-			case "swipe": IT_Gesture.onSwipeE?.Invoke(new SwipeInfo { direction = Point(w, 1), speed = float.Parse(w[3]) }); break;
+			case "swipe": IT_Gesture.onSwipeE?.Invoke(new SwipeInfo { direction = Point(w, 1), speed = float.Parse(w[3], CultureInfo.InvariantCulture) }); break;
 			case "drag":
 				IT_Gesture.onDraggingStartE?.Invoke(new DragInfo { pos = Point(w, 1) });
 				IT_Gesture.onDraggingE?.Invoke(new DragInfo { pos = Point(w, 3) });
@@ -107,12 +106,12 @@ public static class Game {
 	}
 
 	static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
-	static Vector2 Point(string[] w, int i) => new Vector2(float.Parse(w[i]), float.Parse(w[i + 1]));
+	static Vector2 Point(string[] w, int i) => new Vector2(float.Parse(w[i], CultureInfo.InvariantCulture), float.Parse(w[i + 1], CultureInfo.InvariantCulture));
 
 	static object Parse(string value, Type type) {
-		if (type != typeof(Vector2)) return Convert.ChangeType(value, type);
+		if (type != typeof(Vector2)) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		string[] xy = value.Split(',');
-		return new Vector2(float.Parse(xy[0]), float.Parse(xy[1]));
+		return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>A contact message to each script of one object, about the other, while both are there.</summary>

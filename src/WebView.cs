@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using MiniJSON;
 using Parse;
 
@@ -52,6 +53,7 @@ public class WebView : MonoBehaviour
     void OnDisable()
     {
         EasyCodeScanner.OnScannerMessage -= ScanQRCodeCompleted;
+        EasyCodeScanner.OnScannerEvent -= ScannerEvents;
 
         uniWebView.Stop();
         uniWebView.OnLoadComplete -= OnLoadComplete;
@@ -78,11 +80,11 @@ public class WebView : MonoBehaviour
                 LoadPage();
                 break;
             case "FreeDeals":
-                url = url + "&lat=" + latitude + "&long=" + longitude + "&view=FreeDeals";
+                url = url + "&lat=" + latitude.ToString(CultureInfo.InvariantCulture) + "&long=" + longitude.ToString(CultureInfo.InvariantCulture) + "&view=FreeDeals";
                 LoadPage();
                 break;
             case "PrepaidDeals":
-                url = url + "&lat=" + latitude + "&long=" + longitude + "&view=PrepaidDeals";
+                url = url + "&lat=" + latitude.ToString(CultureInfo.InvariantCulture) + "&long=" + longitude.ToString(CultureInfo.InvariantCulture) + "&view=PrepaidDeals";
                 LoadPage();
                 break;
             case "BelvetiaRewards":
@@ -271,7 +273,7 @@ public class WebView : MonoBehaviour
     
     void RespondWithGPS()
     {
-        uniWebView.EvaluatingJavaScript("gpsResult(" + latitude + "," + longitude + ")");
+        uniWebView.EvaluatingJavaScript("gpsResult(" + latitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture) + ")");
     }
 
     void RespondWithSessionToken()

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -38,6 +40,19 @@ public class DealsTests {
 	}
 
 	[Fact]
+	public void CoordinatesKeepTheirPointUnderACommaLocale() {
+		Play.Run("deals alice");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Assert.Contains("&lat=-39.8493&long=90.43928&view=FreeDeals\n", Play.Do("send WebView LoadDealWebPage FreeDeals false"));
+			Assert.Contains("evaluate: gpsResult(-39.8493,90.43928)\n", Play.Do("page uniwebview://action?request=gps"));
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void AScannedStoreRedeemsTheDealNamedInThePageUrl() {
 		Play.Run("deals alice", "send WebView LoadDealWebPage MyWallet false", "send WebView ScanQRCode", "set UniWebView currentUrl http://www.dealsapp.example/app/d.html?deal=ABCDEFGHIJ&x=1", "scan 01-11-22-3333");
 		Assert.Null(GameObject.Find("ScanQRButtonInDeals"));
@@ -52,7 +67,8 @@ public class DealsTests {
 
 	[Fact]
 	public void AScanCancelledReturnsToTheWallet() {
-		Play.Run("deals alice", "send WebView ScanQRCode");
+		Play.Run("deals alice");
+		Assert.Single(Regex.Matches(Play.Run("deals alice", "send WebView ScanQRCode"), "Scanner event"));
 		Assert.DoesNotContain("load:", Play.Do("wait 2.9"));
 		Assert.Contains("load: " + Deals + "&view=MyDeals\n", Play.Do("wait 0.1"));
 	}
