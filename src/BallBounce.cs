@@ -94,7 +94,6 @@ public class BallBounce : MonoBehaviour {
 		if (hit.collider != null){
 			objtag = hit.collider.tag;
 
-			dragObj = hit.transform;
 			if(objtag == "GamePiece"){
 
 				dragObj = hit.transform;

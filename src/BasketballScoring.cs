@@ -64,7 +64,7 @@ public class BasketballScoring : MonoBehaviour
 	}
 
 	void StartPlaying(){
-		scoreboard.StartClock (20, 0, turnOver);
+		scoreboard.StartClock (secondsToPlay, 0, turnOver);
 	}
 
 	void FUECompleted(){
