@@ -29,13 +29,13 @@ public class WebView : MonoBehaviour
 
 	void Awake()
     {
-        uniWebView = FindObjectOfType<UniWebView>() as UniWebView;
+        uniWebView = FindObjectOfType<UniWebView>();
     }
 
     // Use this for initialization
     void Start ()
     {
-        rectOffsets = FindObjectOfType<FindRectTransformOffsets>() as FindRectTransformOffsets;
+        rectOffsets = FindObjectOfType<FindRectTransformOffsets>();
 
         EasyCodeScanner.Initialize();
     }
@@ -70,7 +70,6 @@ public class WebView : MonoBehaviour
     {
         isFUEActive = fueState;
 
-        url = string.Empty;
         url = "http://www.dealsapp.example/app/listDeals.html?user=" + ParseUser.CurrentUser.ObjectId;
 
         switch (dealType)
